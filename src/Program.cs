@@ -26,10 +26,10 @@ namespace SDMReader
 
         private static string errorReportTo = "errors@example.com";
 
-        private static string errorReportSMTP = "smtp.gmail.com";
+        private static string errorReportSMTP = Environment.GetEnvironmentVariable("SDMREADER_SMTP_HOST") ?? "smtp.gmail.com";
         private static string[] errorReportSMTPAuth = { "errors@example.com", "<SMTP_PASSWORD>" };
 
-        private static string updateCheckUrl = "http://updates.example/version.txt";
+        private static string updateCheckUrl = Environment.GetEnvironmentVariable("SDMREADER_UPDATE_URL") ?? "http://updates.example/version.txt";
         private static string downloadUrl = "http://updates.example";
 
         private static OleDbConnection dbConnection;
