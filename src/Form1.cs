@@ -30,13 +30,18 @@ namespace SDMReader
             RegistryKey key = Registry.CurrentUser.OpenSubKey(Program.registryKey);
             updatesMenuItem.Checked = key == null || Convert.ToBoolean(key.GetValue(Program.updatesValueName, true));
             reportsMenuItem.Checked = key == null || Convert.ToBoolean(key.GetValue(Program.reportsValueName, true));
+            if (key != null) {
+                key.Close();
+            }
             pathBox.Text = Program.getLastDatabasePath();
             Program.checkUpdates();
         }
 
         private static void storeSetting(string name, bool value)
         {
-            Registry.CurrentUser.CreateSubKey(Program.registryKey).SetValue(name, value);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(Program.registryKey);
+            key.SetValue(name, value);
+            key.Close();
         }
 
         private void updatesMenuItem_Click(object sender, EventArgs e)

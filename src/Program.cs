@@ -69,13 +69,14 @@ namespace SDMReader
             if (key != null) {
                 string ver = key.GetValue(versionValueName, "").ToString();
                 // An empty stored version means the tool has never run for this user. Otherwise
-                // both sides are parsed as invariant-culture doubles, so stored "1.2" against
-                // current "1.3" counts as a first run, and "1.3" is written back so the next call
-                // returns false.
-                if (ver.Equals("") || (Double.Parse(ver, CultureInfo.InvariantCulture) < Double.Parse(getCurrentVersion(), CultureInfo.InvariantCulture))) {
+                // both sides are compared as versions, so stored "1.9" against current "1.10"
+                // counts as a first run, and "1.10" is written back so the next call returns false.
+                if (ver.Equals("") || (new Version(ver) < new Version(getCurrentVersion()))) {
                     key.SetValue(versionValueName, getCurrentVersion());
+                    key.Close();
                     return true;
                 }
+                key.Close();
             }
             return false;
         }
@@ -87,6 +88,7 @@ namespace SDMReader
                 // A stored registry value overrides the in-memory default. If the key is missing,
                 // the current value is kept.
                 updatesValue = Convert.ToBoolean(key.GetValue(updatesValueName, updatesValue));
+                key.Close();
             }
 
             if (runOnce && updatesValue && isConnected()) {
@@ -131,7 +133,7 @@ namespace SDMReader
                 string currentVer = getCurrentVersion();
                 string newVer = e.Result;
 
-                if (Double.Parse(newVer, CultureInfo.InvariantCulture) > Double.Parse(currentVer, CultureInfo.InvariantCulture)) {
+                if (new Version(newVer) > new Version(currentVer)) {
                     UpdateBox updateDialog = new UpdateBox(currentVer, newVer);
                     updateDialog.ShowDialog();
                 }
@@ -200,6 +202,7 @@ namespace SDMReader
 
                 if (key != null) {
                     reportsValue = Convert.ToBoolean(key.GetValue(reportsValueName, reportsValue));
+                    key.Close();
                 }
 
                 if (reportsValue) {
@@ -256,9 +259,10 @@ namespace SDMReader
             try {
                 DataSet ds = new DataSet();
                 // Uses the connection opened by databaseConnect, which has to be called first.
-                OleDbCommand dbCom = new OleDbCommand(query, dbConnection);
-                OleDbDataAdapter dbAdapt = new OleDbDataAdapter(dbCom);
-                dbAdapt.Fill(ds);
+                using (OleDbCommand dbCom = new OleDbCommand(query, dbConnection))
+                using (OleDbDataAdapter dbAdapt = new OleDbDataAdapter(dbCom)) {
+                    dbAdapt.Fill(ds);
+                }
 
                 return ds;
             } catch (Exception e) {
@@ -269,6 +273,10 @@ namespace SDMReader
 
         public static void databaseConnect(string dbPathStr, string dbPasswordStr) {
             try {
+                // A database opened before is closed first.
+                if (dbConnection != null) {
+                    dbConnection.Close();
+                }
                 dbConnection = new OleDbConnection("Provider=Microsoft.JET.OLEDB.4.0;Data Source=" + dbPathStr + ";Jet OLEDB:Database Password=" + dbPasswordStr);
                 dbConnection.Open();
             } catch (Exception e) {
@@ -284,7 +292,9 @@ namespace SDMReader
 
             if (key != null) {
                 // Returns the default path when the key exists but has no stored path.
-                return key.GetValue(lastDbPathValueName, defaultPath).ToString();
+                string path = key.GetValue(lastDbPathValueName, defaultPath).ToString();
+                key.Close();
+                return path;
             } else {
                 return defaultPath;
             }
@@ -295,6 +305,7 @@ namespace SDMReader
 
             if (key != null) {
                 key.SetValue(lastDbPathValueName, path);
+                key.Close();
             }
 
         }

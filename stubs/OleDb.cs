@@ -26,9 +26,14 @@ namespace System.Data.OleDb
         {
             connection.Open();
         }
+
+        public void Close()
+        {
+            connection.Close();
+        }
     }
 
-    class OleDbCommand
+    class OleDbCommand : IDisposable
     {
         internal SqliteCommand command;
 
@@ -36,9 +41,14 @@ namespace System.Data.OleDb
         {
             command = new SqliteCommand(query, connection.connection);
         }
+
+        public void Dispose()
+        {
+            command.Dispose();
+        }
     }
 
-    class OleDbDataAdapter
+    class OleDbDataAdapter : IDisposable
     {
         private SqliteDataAdapter adapter;
 
@@ -50,6 +60,11 @@ namespace System.Data.OleDb
         public int Fill(DataSet dataSet)
         {
             return adapter.Fill(dataSet);
+        }
+
+        public void Dispose()
+        {
+            adapter.Dispose();
         }
     }
 }
