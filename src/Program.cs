@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Runtime.InteropServices;
-using System.Globalization;
 using System.Reflection;
 using System.Net;
 using System.Net.Mail;
@@ -45,7 +44,7 @@ namespace SDMReader
         {
             // A first argument of "debug", in any letter case, adds the full message and stack
             // trace to error dialogs.
-            if (args.Length > 0 && args[0].ToString().ToLowerInvariant().Equals("debug")) {
+            if (args.Length > 0 && args[0].ToLowerInvariant().Equals("debug")) {
                 debug = true;
             }
             try {
